@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections;
+
+public class DisplayHighScores : MonoBehaviour {
+	
+	public string url = "http://scores.example/zombiesnowmen/ZombieSnowmenGetScores.php";
+	public string tempBuff = "Null";
+
+	IEnumerator Start(){
+		Screen.lockCursor = false;
+ 
+		WWW www = new WWW(url);
+		yield return www;	// wait for response
+		// The reply is read as comma-separated pairs starting at index 1: name at odd indexes,
+		// score after it.
+		tempBuff = www.text;
+
+	}// fetch data
+
+	void Update () {
+	
+	}// update
+	
+	void OnGUI(){
+	int nameX,i;
+	// set up a big style
+	GUIStyle bigStyle = new GUIStyle();
+	bigStyle.fontSize = 18;
+	bigStyle.normal.textColor = Color.white;
+	
+	GUI.Label(new Rect(Screen.width/2-20, 50, 400, 20), "High Scores",bigStyle);
+
+	 // Before the reply arrives the buffer is "Null", which splits into one entry, so both loops
+	 // below are skipped.
+	 string[] entries = tempBuff.Split(',');
+	 int y = 80;
+	 int xX = Screen.width/2-100;
+
+	// populate database on splash page
+	int loopCount = 1;
+	for(i=1;i<10;i++){
+		// Each pass reads the score at loopCount+1, so loopCount must stay two below the end; slot
+		// 0 of highscores is never filled here.
+		if(loopCount<entries.Length){
+		playerStuff.highscores[i] =  int.Parse(entries[loopCount+1]);
+	
+		loopCount+=2;
+		}// if less then array length
+	}// populate data
+
+		// i+1 is read, so an odd entry count leaves the last name without a score.
+		for(i=1;i<entries.Length;i+=2){
+		GUI.Label(new Rect(xX, y, 300, 20), entries[i] + " : " + entries[i+1],bigStyle);
+		y+=20;
+		}// for
+   
+        nameX = Screen.width/2 - 70;
+		if(GUI.Button(new Rect(nameX, 400, 160, 30), "Menu")){Application.LoadLevel("StartScreen");	}
+	}// onGUI
+                
+        
+}// class
