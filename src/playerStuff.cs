@@ -38,8 +38,7 @@ public class playerStuff : MonoBehaviour {
 			// find item one world space : world spawnPoint, send the level to spawnSnowman
 		  		SpawnSnowman yourSnow = GameObject.Find("SpawnPoint").GetComponent<SpawnSnowman>();
 		  	for(int i=0;i<numOfSnowMen;i++){
-				// Looks up the tag "player" in lower case while other scripts use "Player".
-				Vector3 playerPosition = GameObject.FindGameObjectWithTag("player").transform.localPosition;
+				Vector3 playerPosition = GameObject.FindGameObjectWithTag("Player").transform.localPosition;
 				yourSnow.spawnSnowman(playerPosition.x, playerPosition.z); 
 			}// for each snowman, spawn it near the player
 		}// if no snowmen left
