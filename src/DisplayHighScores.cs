@@ -22,7 +22,7 @@ public class DisplayHighScores : MonoBehaviour {
 	}// update
 	
 	void OnGUI(){
-	int nameX,i;
+	int menuX,i;
 	// set up a big style
 	GUIStyle bigStyle = new GUIStyle();
 	bigStyle.fontSize = 18;
@@ -34,28 +34,28 @@ public class DisplayHighScores : MonoBehaviour {
 	 // below are skipped.
 	 string[] entries = tempBuff.Split(',');
 	 int y = 80;
-	 int xX = Screen.width/2-100;
+	 int listX = Screen.width/2-100;
 
 	// populate database on splash page
-	int loopCount = 1;
-	for(i=1;i<10;i++){
-		// Each pass reads the score at loopCount+1, so loopCount must stay two below the end; slot
+	int nameIndex = 1;
+	for(i=1;i<playerStuff.highscores.Length;i++){
+		// Each pass reads the score at nameIndex+1, so nameIndex must stay two below the end; slot
 		// 0 of highscores is never filled here.
-		if(loopCount<entries.Length){
-		playerStuff.highscores[i] =  int.Parse(entries[loopCount+1]);
+		if(nameIndex<entries.Length){
+		playerStuff.highscores[i] =  int.Parse(entries[nameIndex+1]);
 	
-		loopCount+=2;
+		nameIndex+=2;
 		}// if less then array length
 	}// populate data
 
 		// i+1 is read, so an odd entry count leaves the last name without a score.
 		for(i=1;i<entries.Length;i+=2){
-		GUI.Label(new Rect(xX, y, 300, 20), entries[i] + " : " + entries[i+1],bigStyle);
+		GUI.Label(new Rect(listX, y, 300, 20), entries[i] + " : " + entries[i+1],bigStyle);
 		y+=20;
 		}// for
    
-        nameX = Screen.width/2 - 70;
-		if(GUI.Button(new Rect(nameX, 400, 160, 30), "Menu")){Application.LoadLevel("StartScreen");	}
+        menuX = Screen.width/2 - 70;
+		if(GUI.Button(new Rect(menuX, 400, 160, 30), "Menu")){Application.LoadLevel("StartScreen");	}
 	}// onGUI
                 
         

@@ -36,10 +36,10 @@ public class playerStuff : MonoBehaviour {
 			 // Level n spawns n snowmen; level 2 spawns 2.
 			 numOfSnowMen = level;
 			// find item one world space : world spawnPoint, send the level to spawnSnowman
-		  		SpawnSnowman yourSnow = GameObject.Find("SpawnPoint").GetComponent<SpawnSnowman>();
+		  		SpawnSnowman spawner = GameObject.Find("SpawnPoint").GetComponent<SpawnSnowman>();
 		  	for(int i=0;i<numOfSnowMen;i++){
 				Vector3 playerPosition = GameObject.FindGameObjectWithTag("Player").transform.localPosition;
-				yourSnow.spawnSnowman(playerPosition.x, playerPosition.z); 
+				spawner.spawnSnowman(playerPosition.x, playerPosition.z); 
 			}// for each snowman, spawn it near the player
 		}// if no snowmen left
 
