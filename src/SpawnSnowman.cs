@@ -20,7 +20,7 @@ public class SpawnSnowman : MonoBehaviour {
 	
 	public void spawnSnowman(){
 	   Vector3 clonePos = new Vector3(136.0f, 5.5f, 162.0f);
-       Rigidbody spawnRigidbody = Instantiate(newSnowMan, clonePos, transform.rotation) as Rigidbody;
+       Instantiate(newSnowMan, clonePos, transform.rotation);
 	}// spawnSnowman
 
 	public void spawnSnowman(float x, float z){
@@ -32,7 +32,7 @@ public class SpawnSnowman : MonoBehaviour {
 		if(x<0)x=1;
 		if(z<0)z=1;
 	   Vector3 clonePos = new Vector3(x, y, z);
-       Rigidbody spawnRigidbody = Instantiate(newSnowMan, clonePos, transform.rotation) as Rigidbody;
+       Instantiate(newSnowMan, clonePos, transform.rotation);
        GameObject newParticleSys = (GameObject)Instantiate(spawnParticles, clonePos, transform.rotation);
        // The spawn effect only lives 1.25 seconds.
        Destroy(newParticleSys.gameObject, 1.25f); 
